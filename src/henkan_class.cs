@@ -220,12 +220,10 @@ namespace ex_recovery
                 }
 
 
-                // The path given to IsSafePath is fixed and does not depend on file_path. Under
-                // the device-name pattern below, "nul" matches, so this returns false.
                 if (File.Exists(file_path) == true)
                 {
                     //lnkファイル対策
-                    if (FileUtil.IsSafePath(".\\nul", true) == true)
+                    if (FileUtil.IsSafePath(filename, true) == true)
                     {
                         //ファイル名判定して実行
                         if (File.Exists(file_alter) == true)
