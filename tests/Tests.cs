@@ -64,24 +64,24 @@ public class Tests
     [Fact]
     public void Review_lists_pairs_and_Button1_renames_them()
     {
-        string a = Write("a.txt");
+        string a = Write("a.txt"), b = Write("b.bin", "%PDF-1.4");
         Form1 f = Open();
         f.CheckBox2.Checked = true;
-        f.cmds = new[] { "ex_recovery.exe", a };
+        f.cmds = new[] { "ex_recovery.exe", a, b };
         new henkan_class(f).hikisu_foreach();
         Assert.False(f.IsDisposed);
-        Assert.True(File.Exists(a));
-        Assert.Equal(Path.Combine(dir, "a.png"), f.ListBox2.Items[0].ToString().Replace('\\', '/'));
+        Assert.True(File.Exists(a) && File.Exists(b));
+        Assert.Equal(Path.Combine(dir, "b.pdf"), f.ListBox2.Items[1].ToString().Replace('\\', '/'));
 
         f.Button1.PerformClick();
         Pump(() => Messages(f).Contains("終了しました"));
-        Assert.True(File.Exists(Path.Combine(dir, "a.png")));
+        Assert.True(File.Exists(Path.Combine(dir, "a.png")) && File.Exists(Path.Combine(dir, "b.pdf")));
 
         f.CheckBox2.Checked = false;
         f.CheckBox3.Checked = true;
         new henkan_class(f).henkan(Write("b.txt"));
         Assert.True(File.Exists(Path.Combine(dir, "b.png")));
-        Assert.Equal(2, f.ListBox1.Items.Count);
+        Assert.Equal(3, f.ListBox1.Items.Count);
     }
 
     [Fact]
