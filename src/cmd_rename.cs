@@ -60,9 +60,11 @@ namespace ex_recovery
                     // Both names are wrapped in quotes so spaces survive; "after" is passed to the
                     // shell's rename as given.
                     p.StartInfo.Arguments = "/c rename \"" + before + "\" \"" + after + "\"";
-                    // The process is started but never waited on, so a failed rename reports
+                    // The shell is waited on and then released; a failed rename still reports
                     // nothing here.
                     p.Start();
+                    p.WaitForExit();
+                    p.Close();
 
                 }
 

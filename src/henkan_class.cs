@@ -88,7 +88,7 @@ namespace ex_recovery
                     {
                         _Form1.Invoke(new del_mes(_Form1.mes1_kansu), new object[] { "除外フォルダにヒットしたので終了します。", 2 });
 
-                        Form1 frm1_t = new Form1();
+                        Form1 frm1_t = _Form1;
                         frm1_t.stop_flag = "stop";
 
                         return;
@@ -207,11 +207,6 @@ namespace ex_recovery
 
                 _Form1.Invoke(new del_mes(_Form1.mes1_kansu), new object[] { file_path + "を" + file_alter + "にリネーム", 2 });
 
-                if (_Form1.CheckBox4.Checked == true)
-                {
-                    txt_write("log.txt", file_path + "を" + file_alter + "にリネーム");
-                }
-
                 // With CheckBox3 on, the pair is also listed while the rename is still done now.
                 if (_Form1.CheckBox3.Checked == true)
                 {
@@ -236,6 +231,11 @@ namespace ex_recovery
                             try
                             {
                                 System.IO.File.Move(file_path, file_alter);
+
+                                if (_Form1.CheckBox4.Checked == true)
+                                {
+                                    txt_write("log.txt", file_path + "を" + file_alter + "にリネーム");
+                                }
                             }
                             catch (Exception ex)
                             {
@@ -250,6 +250,11 @@ namespace ex_recovery
                         // The fallback receives a wildcard pattern with the new type rather than
                         // the full target path.
                         cmd_rename_f.rename(file_path, "*." + fileargs2);
+
+                        if (_Form1.CheckBox4.Checked == true)
+                        {
+                            txt_write("log.txt", file_path + "を" + file_alter + "にリネーム");
+                        }
                     }
                 }
 

@@ -30,10 +30,9 @@ namespace ex_recovery
         /// </summary>
         public void horyu_sub()
         {
-            // These flags are set on newly created Form1 instances, not on _Form1.
-            Form1 frm1_t = new Form1();
+            Form1 frm1_t = _Form1;
             frm1_t.stop_flag = "start";
-            Form1 frm1_sys_end = new Form1();
+            Form1 frm1_sys_end = _Form1;
             frm1_sys_end.end_flag = "start";
 
             int i;
@@ -75,8 +74,14 @@ namespace ex_recovery
 
                     try
                     {
-                        // A failed move is reported, and the loop goes on to the next pair.
+                        // A failed move is reported and not logged, and the loop goes on to the next
+                        // pair.
                         System.IO.File.Move(k, Convert.ToString(_Form1.ListBox2.Items[i]));
+
+                        if (_Form1.CheckBox4.Checked == true)
+                        {
+                            txt_write("log.txt", k + "を" + _Form1.ListBox2.Items[i] + "にリネーム");
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -98,11 +103,6 @@ namespace ex_recovery
                         _Form1.Invoke(new del_mes(_Form1.mes1_kansu), new object[] { ex.Message, 2 });
                         _Form1.Invoke(new del_mes(_Form1.mes1_kansu), new object[] { "waitに数字以外の文字列があると思われます。", 2 });
 
-                    }
-
-                    if (_Form1.CheckBox4.Checked == true)
-                    {
-                        txt_write("log.txt", k + "を" + _Form1.ListBox2.Items[i] + "にリネーム");
                     }
                 }
 

@@ -82,6 +82,15 @@ public class Tests
         new henkan_class(f).henkan(Write("b.txt"));
         Assert.True(File.Exists(Path.Combine(dir, "b.png")));
         Assert.Equal(3, f.ListBox1.Items.Count);
+
+        f.list_box(Write("c.txt"), Path.Combine(dir, "c.png"));
+        f.list_box(Write("d.txt"), Path.Combine(dir, "d.png"));
+        f.TextBox4.Text = "300";
+        f.Button1.PerformClick();
+        Pump(() => File.Exists(Path.Combine(dir, "c.png")));
+        f.stop_flag = "stop";
+        Pump(() => f.ListBox3.Items.Cast<string>().Count(m => m == "終了しました") == 2);
+        Assert.True(File.Exists(Path.Combine(dir, "d.txt")));
     }
 
     [Fact]
