@@ -21,14 +21,6 @@ namespace ex_recovery
                 try
                 {
                     
-                    //ProcessStartInfoオブジェクトを作成する
-                    System.Diagnostics.ProcessStartInfo psi =
-                        new System.Diagnostics.ProcessStartInfo();
-
-                    string sWinPath;
-                    sWinPath = System.Environment.GetFolderPath(
-                        System.Environment.SpecialFolder.Windows);
-
                     System.Diagnostics.Process p = new System.Diagnostics.Process();
                     p.StartInfo.FileName = System.Environment.GetEnvironmentVariable("ComSpec");
 

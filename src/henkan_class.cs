@@ -88,8 +88,7 @@ namespace ex_recovery
                     {
                         _Form1.Invoke(new del_mes(_Form1.mes1_kansu), new object[] { "除外フォルダにヒットしたので終了します。", 2 });
 
-                        Form1 frm1_t = _Form1;
-                        frm1_t.stop_flag = "stop";
+                        _Form1.stop_flag = "stop";
 
                         return;
                     }

@@ -30,10 +30,8 @@ namespace ex_recovery
         /// </summary>
         public void horyu_sub()
         {
-            Form1 frm1_t = _Form1;
-            frm1_t.stop_flag = "start";
-            Form1 frm1_sys_end = _Form1;
-            frm1_sys_end.end_flag = "start";
+            _Form1.stop_flag = "start";
+            _Form1.end_flag = "start";
 
             int i;
 
@@ -115,7 +113,7 @@ namespace ex_recovery
 
 
                 //停止処理
-                if (frm1_t.stop_flag == "stop")
+                if (_Form1.stop_flag == "stop")
                 {
                     break;
                 }
@@ -125,7 +123,7 @@ namespace ex_recovery
 
             }
 
-            frm1_sys_end.end_flag = "end";
+            _Form1.end_flag = "end";
 
             _Form1.Invoke(new del_mes(_Form1.mes1_kansu), new object[] { "終了しました", 2 });
 
