@@ -31,7 +31,7 @@ namespace ex_recovery
                     = System.Text.Encoding.GetEncoding("shift_jis");
                     string[] ret = System.IO.File.ReadAllLines("拡張子.txt", enc);
 
-                    bool aru = true;
+                    bool nai = true;
 
                     // Matching is exact and case-sensitive, so "JPG" and "jpg" count as different
                     // entries.
@@ -39,14 +39,14 @@ namespace ex_recovery
                     {
                         if (ex == retuu)
                         {
-                            aru = false;
+                            nai = false;
                         }      
                      }
                     // Appends only when no line matched, keeping the list free of duplicates.
-                    if (aru)
+                    if (nai)
                     {
-                        ex_recovery.write_text sub8 = new write_text(_Form1);
-                        sub8.write_text_sub("拡張子.txt", ex);
+                        write_text write_text_f = new write_text(_Form1);
+                        write_text_f.write_text_sub("拡張子.txt", ex);
                     }
                 }
             }
