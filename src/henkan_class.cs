@@ -11,7 +11,7 @@ namespace ex_recovery
     {
         Form1 _Form1;
 
-        //Form1_outからの引き継ぎ
+        //Form1からの引き継ぎ
         public henkan_class(Form1 form1)
         {
             _Form1 = form1;
@@ -120,26 +120,26 @@ namespace ex_recovery
             }
 
 
-            String fileargs2;
+            String kakuchousi_alter;
 
             String file_alter;//ファイル名+変換後拡張子
 
 
             file_alter = "";
-            fileargs2 = "";
+            kakuchousi_alter = "";
 
             nade_get_class nade_get_f = new nade_get_class(_Form1);
             // Everything from the first comma onward is removed below, so "jpg,jpeg" becomes
             // "jpg".
-            fileargs2 = nade_get_f.nade_get(file_path);
+            kakuchousi_alter = nade_get_f.nade_get(file_path);
 
 
 
             //余分な物を削除
-            fileargs2 = Regex.Replace(fileargs2, ",.*", "");
+            kakuchousi_alter = Regex.Replace(kakuchousi_alter, ",.*", "");
 
             // An empty result means no type was detected. The file is skipped without renaming.
-            if (String.IsNullOrEmpty(fileargs2) == true)
+            if (String.IsNullOrEmpty(kakuchousi_alter) == true)
             {
 
                 _Form1.Invoke(new del_mes(_Form1.mes1_kansu), new object[] { file_path + "：拡張子を取得できませんでした。スルーします。", 2 });
@@ -151,7 +151,7 @@ namespace ex_recovery
             try
             {
                 // A "?" anywhere in the detected type is treated as an unknown type.
-                if (Regex.IsMatch(fileargs2, "\\?", RegexOptions.IgnoreCase) == true)
+                if (Regex.IsMatch(kakuchousi_alter, "\\?", RegexOptions.IgnoreCase) == true)
                 {
                     _Form1.Invoke(new del_mes(_Form1.mes1_kansu), new object[] { file_path + "：拡張子を取得できませんでした。", 2 });
                     //拡張子を取得できなかった場合
@@ -167,7 +167,7 @@ namespace ex_recovery
 
             // This comparison is case-sensitive, so ".JPG" against "jpg" is not a match and the
             // file is still renamed.
-            if ("." + fileargs2 == kakuchousi)
+            if ("." + kakuchousi_alter == kakuchousi)
             {
                 _Form1.Invoke(new del_mes(_Form1.mes1_kansu), new object[] { file_path + "：正しい拡張子です。スルーします。", 2 });
                 return;
@@ -176,7 +176,7 @@ namespace ex_recovery
 
             // Only the extension changes. For example, "C:\d\a.txt" with type "png" gives
             // "C:\d\a.png".
-            file_alter = filedir + "\\" + filename + "." + fileargs2;
+            file_alter = filedir + "\\" + filename + "." + kakuchousi_alter;
 
             _Form1.Invoke(new del_mes(_Form1.mes1_kansu), new object[] { "wait開始", 2 });
 
@@ -248,7 +248,7 @@ namespace ex_recovery
                         cmd_rename cmd_rename_f = new cmd_rename(_Form1);
                         // The fallback receives a wildcard pattern with the new type rather than
                         // the full target path.
-                        cmd_rename_f.rename(file_path, "*." + fileargs2);
+                        cmd_rename_f.rename(file_path, "*." + kakuchousi_alter);
 
                         if (_Form1.CheckBox4.Checked == true)
                         {

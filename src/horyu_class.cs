@@ -10,7 +10,7 @@ namespace ex_recovery
     {
         Form1 _Form1;
 
-        //Form1_outからの引き継ぎ
+        //Form1からの引き継ぎ
         public horyu_class(Form1 form1)
         {
             _Form1 = form1;
